@@ -1,0 +1,53 @@
+// Stand-in for the I2C buses and the EEPROM on them, which WinRT reaches on Windows only.
+// The buses are the subfolders of the "i2c" folder in the working folder; the device at an address
+// is the bus's file named by it (0x50), and it answers as an EEPROM over that file's bytes.
+namespace Windows.Devices.I2c
+{
+    public class I2cConnectionSettings
+    {
+        public I2cConnectionSettings(int slaveAddress)
+        {
+            SlaveAddress = slaveAddress;
+        }
+
+        public int SlaveAddress { get; }
+    }
+
+    public class I2cDevice : IDisposable
+    {
+        private readonly string path;
+        // The EEPROM's internal address: each byte read moves it on, and it rolls over at the end.
+        private int address;
+
+        private I2cDevice(string path)
+        {
+            this.path = path;
+        }
+
+        public static string GetDeviceSelector()
+        {
+            return "i2c";
+        }
+
+        // Null when nothing answers at the address, as on the device.
+        public static Task<I2cDevice> FromIdAsync(string deviceId, I2cConnectionSettings settings)
+        {
+            string file = Path.Combine(deviceId, $"0x{settings.SlaveAddress:X2}");
+            return Task.FromResult(File.Exists(file) ? new I2cDevice(file) : null);
+        }
+
+        public void Read(byte[] buffer)
+        {
+            byte[] memory = File.ReadAllBytes(path);
+            for (int i = 0; i < buffer.Length; i++)
+            {
+                address %= memory.Length;
+                buffer[i] = memory[address++];
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
