@@ -27,8 +27,8 @@ public class JobTests
         using var socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM1 exec:cat") { WorkingDirectory = run.Folder });
         try
         {
-            var line = Stopwatch.StartNew();
-            while (!File.Exists(Path.Combine(run.Folder, "COM1")) && line.Elapsed < ProgramRun.Wait) Thread.Sleep(50);
+            var waited = Stopwatch.StartNew();
+            while (!File.Exists(Path.Combine(run.Folder, "COM1")) && waited.Elapsed < ProgramRun.Wait) Thread.Sleep(50);
             run.Start("002_part");
             run.WaitFor("Received: Hello from C# COM1,9600");
             run.WaitFor("Press Ctrl+C to exit...");

@@ -19,7 +19,7 @@ public sealed class ProgramRun : IDisposable
         get { lock (output) return output.ToArray(); }
     }
 
-    [DllImport("libc", SetLastError = true)]
+    [DllImport("libc")]
     private static extern int kill(int pid, int sig);
 
     // Writes a file of the stand-in state, with the folders it is in.
