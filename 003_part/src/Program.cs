@@ -42,7 +42,7 @@ class Program
             while (!stopRequested)
             {
                 var readBuffer = new byte[32];
-                i2cDevice.Read(readBuffer);
+                i2cDevice.WriteRead(new byte[] { eepromAddress }, readBuffer);
                 Console.WriteLine("Read data: " + BitConverter.ToString(readBuffer));
 
                 // The stop flag is checked only after this delay, so Ctrl+C can take up to a

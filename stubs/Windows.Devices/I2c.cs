@@ -16,8 +16,6 @@ namespace Windows.Devices.I2c
     public class I2cDevice : IDisposable
     {
         private readonly string path;
-        // The EEPROM's internal address: each byte read moves it on, and it rolls over at the end.
-        private int address;
 
         private I2cDevice(string path)
         {
@@ -36,13 +34,20 @@ namespace Windows.Devices.I2c
             return Task.FromResult(File.Exists(file) ? new I2cDevice(file) : null);
         }
 
-        public void Read(byte[] buffer)
+        // The bytes written are the EEPROM address, high byte first; the read starts there, each
+        // byte moves it on, and it rolls over at the end.
+        public void WriteRead(byte[] writeBuffer, byte[] readBuffer)
         {
             byte[] memory = File.ReadAllBytes(path);
-            for (int i = 0; i < buffer.Length; i++)
+            int address = 0;
+            foreach (byte b in writeBuffer)
+            {
+                address = (address << 8) | b;
+            }
+            for (int i = 0; i < readBuffer.Length; i++)
             {
                 address %= memory.Length;
-                buffer[i] = memory[address++];
+                readBuffer[i] = memory[address++];
             }
         }
 
