@@ -34,16 +34,12 @@ namespace Windows.Devices.I2c
             return Task.FromResult(File.Exists(file) ? new I2cDevice(file) : null);
         }
 
-        // The bytes written are the EEPROM address, high byte first; the read starts there, each
-        // byte moves it on, and it rolls over at the end.
+        // The byte written is the EEPROM address; the read starts there, each byte moves it on,
+        // and it rolls over at the end.
         public void WriteRead(byte[] writeBuffer, byte[] readBuffer)
         {
             byte[] memory = File.ReadAllBytes(path);
-            int address = 0;
-            foreach (byte b in writeBuffer)
-            {
-                address = (address << 8) | b;
-            }
+            int address = writeBuffer[0];
             for (int i = 0; i < readBuffer.Length; i++)
             {
                 address %= memory.Length;
