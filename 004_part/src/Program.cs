@@ -21,7 +21,7 @@ bool stopRequested = false;
         Console.WriteLine("Ctrl+C detected, exiting...");
     };
 
-Console.WriteLine($"GPIO output toggling started. Pin: {目標腳位名稱}, Mapping Number: {目標腳位編號}, interval: {1000}ms, mode:hardware.");
+Console.WriteLine($"GPIO output toggling started. Pin: {目標腳位名稱}, Mapping Number: {目標腳位編號}, interval: 1000ms, mode:hardware.");
 // WinRT GPIO API 要先從 GpioController 開腳位再操作。
 启动硬件GPIO开关(目標腳位編號, 目標腳位名稱);
 
