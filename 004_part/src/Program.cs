@@ -25,7 +25,7 @@ Console.WriteLine($"GPIO output toggling started. Pin: {目標腳位名稱}, Map
 // WinRT GPIO API 要先從 GpioController 開腳位再操作。
 启动硬件GPIO开关(目標腳位編號, 目標腳位名稱);
 
-void 启动硬件GPIO开关(int 目标腳位编号, string 目标腳位名稱)
+void 启动硬件GPIO开关(int 目標腳位編號, string 目標腳位名稱)
 {
     var controller = GpioController.GetDefault();
     if (controller is null)
@@ -34,7 +34,7 @@ void 启动硬件GPIO开关(int 目标腳位编号, string 目标腳位名稱)
         return;
     }
 
-    using var pin = controller.OpenPin(目标腳位编号);
+    using var pin = controller.OpenPin(目標腳位編號);
     // 強制 OutputMode：避免 pin 維持在 high-z（Input）而看不到實際切換。
     pin.SetDriveMode(GpioPinDriveMode.Output);
     pin.Write(GpioPinValue.Low);
@@ -49,7 +49,7 @@ void 启动硬件GPIO开关(int 目标腳位编号, string 目标腳位名稱)
             : GpioPinValue.Low;
         pin.Write(currentValue);
 
-        Console.WriteLine($"{DateTime.Now:HH:mm:ss} {目标腳位名稱} (Mapping Number:{目标腳位编号}) -> {currentValue}");
+        Console.WriteLine($"{DateTime.Now:HH:mm:ss} {目標腳位名稱} (Mapping Number:{目標腳位編號}) -> {currentValue}");
 
         // Rechecking skips the sleep when Ctrl+C arrives during the write, so exit is not delayed
         // a full second.
